@@ -135,11 +135,11 @@ public class TagShieldControl : MonoBehaviour {
             } else if (level == "2") {
                 if (!LoadTag.Buyed_ShieldLevel2) {
                     // For example, with 2000 money, choosing level 2 (price 1500) marks it bought,
-                    // subtracts 1000 and shows the full model. With 1200 money the MainNotMoney
+                    // subtracts 1500 and shows the full model. With 1200 money the MainNotMoney
                     // model appears and nothing is charged or recorded.
                     if (MoneyControl.Money >= Money) {
                         LoadTag.Buyed_ShieldLevel2 = true;
-                        MoneyControl.Money -= 1000;
+                        MoneyControl.Money -= Money;
                         PreOb = Instantiate (Resources.Load ("Prefabs/Menus/Level" + level + "/Main", typeof(GameObject))) as GameObject;
                     } else {
                         PreOb = Instantiate (Resources.Load ("Prefabs/Menus/Level" + level + "/MainNotMoney", typeof(GameObject))) as GameObject;
@@ -152,7 +152,7 @@ public class TagShieldControl : MonoBehaviour {
                 if (!LoadTag.Buyed_ShieldLevel3) {
                     if (MoneyControl.Money >= Money) {
                         LoadTag.Buyed_ShieldLevel3 = true;
-                        MoneyControl.Money -= 2000;
+                        MoneyControl.Money -= Money;
                         PreOb = Instantiate (Resources.Load ("Prefabs/Menus/Level" + level + "/Main", typeof(GameObject))) as GameObject;
                     } else {
                         PreOb = Instantiate (Resources.Load ("Prefabs/Menus/Level" + level + "/MainNotMoney", typeof(GameObject))) as GameObject;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -7,16 +8,29 @@ using UnityEngine;
 // Each test starts from an empty scene, and from the scripts' statics as they are at load.
 static class Game
 {
+	static readonly Dictionary<FieldInfo, object> initial = new Dictionary<FieldInfo, object>();
+
 	public static void Reset()
 	{
 		Driver.Reset();
-		foreach (Type t in typeof(GetHit).Assembly.GetTypes())
-		{
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
-		}
+		if (initial.Count == 0)
+			foreach (Type t in typeof(GetHit).Assembly.GetTypes())
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly) initial[f] = f.GetValue(null);
+		foreach (KeyValuePair<FieldInfo, object> v in initial) v.Key.SetValue(null, v.Value);
 	}
+
+	// The start as the example runs it, played through the splash and the instructions to the menu.
+	public static void Menu()
+	{
+		Start.Build();
+		Driver.Seconds(4.1f);
+		Driver.Tap(900, 100);
+		Driver.Tap(900, 100);
+		Driver.Run(1);
+	}
+
+	public static bool Drew(string text) { return Driver.Drawn().Exists(s => s.Contains(text)); }
 
 	// A script on a new object, its fields set as a designer would before it wakes.
 	public static T Make<T>(string name, Action<T> set = null) where T : Component
