@@ -16,6 +16,7 @@ public static class Start
 		levelControl.AddComponent<MoneyControl>();
 		new GameObject("FlashScreen").AddComponent<SceneControl>();
 		Menus();
+		Battle();
 	}
 
 	// A point in front of the menu camera, 100 away, that shows at the screen point (x, y).
@@ -85,5 +86,86 @@ public static class Start
 		typeof(T).GetField("MyLevel").SetValue(control, level);
 		typeof(T).GetField("MyMoney").SetValue(control, price);
 		tag.renderer.material.name = "Material_Tag" + kind + level;
+	}
+
+	// Waypoints of level 1: spearmen and swordsmen come from the east and turn left at Point1 and
+	// Point1_; of level 2: from the west, turning right at Point1. Each path ends at the castle
+	// exits Point9 and Point90 to Point93, in the line of fire that runs from Arrow_Fires along z.
+	static readonly string[] Level1Points = {
+		"Point0 400 0 600", "Point1 0 0 600", "Point2 0 -10 300", "Point3 0 -5 420", "Point3_1 60 -4 400",
+		"Point4H 0 -5 380", "Point4 -25 -5 380", "Point4_1 -80 -4 390", "Point1_ 0 0 650", "Point2_ 0 -10 350" };
+	static readonly string[] Level2Points = {
+		"Point0 -400 0 600", "Point1 0 0 600", "Point2 0 -10 300", "Point2R 4 -7 440", "Point2F -4 -8 300",
+		"Point3 0 -8 360", "Point3R 25 -8 360", "Point3L -25 -8 360", "Point3_1 80 -6 380", "Point3_2 -80 -6 380",
+		"Point4 100 -9 200", "Point4_1 60 -8 250", "Point4_2 -60 -8 250", "Point4_1_2 100 -6 270", "Point4_2_2 -100 -6 270",
+		"Point5 0 -8 320", "Point5_1 -60 -6 330", "Point5H 0 -8 330" };
+
+	static void Battle()
+	{
+		War(1, Level1Points);
+		War(2, Level2Points);
+		for (int level = 1; level <= 3; level++)
+		{
+			GameObject main = Box(Prefab("Prefabs/War/Mains/Main" + level, typeof(FireControl), typeof(GetHit), typeof(Animation), typeof(AudioSource)), 10, 10, 10);
+			main.GetComponent<FireControl>().BowFire = Resources.Load("Sounds/BowFire", typeof(AudioClip)) as AudioClip;
+			main.GetComponent<GetHit>().hit = Resources.Load("Sounds/Hit", typeof(AudioClip)) as AudioClip;
+			Prefab("Prefabs/War/Weapons/WeaponLevel" + level, typeof(Animation));
+			GameObject reload = Prefab("Prefabs/Arrow_ReloadLevel" + level, typeof(ArrowReloadControl), typeof(Renderer));
+			if (level == 3)
+			{
+				reload.AddComponent<ArrowThunderReloadControl>();
+				reload.AddComponent<AudioSource>();
+				for (int i = 1; i <= 2; i++) Child(reload, "Thunder" + i, Vector3.zero, typeof(Renderer)).renderer.enabled = false;
+			}
+		}
+		Box(Prefab("Prefabs/Arrow_Fire", typeof(ArrowControl)), 2, 2, 30).tag = "Player";
+		foreach (string kind in new[] { "Spear", "Archer", "Sword" })
+			for (int level = 1; level <= 2; level++)
+			{
+				// Swords and archers are made at 2.5 times their size.
+				float size = kind == "Spear" ? 1 : 0.4f;
+				GameObject enemy = Box(Prefab("Prefabs/" + kind + "Level" + level, typeof(EnemyGetHit), typeof(Animation), typeof(AudioSource)), 40 * size, 60 * size, 40 * size);
+				enemy.GetComponent<EnemyGetHit>().Blood = level + (kind == "Spear" ? 1 : kind == "Archer" ? 2 : 3);
+				if (kind != "Archer") enemy.AddComponent(Type.GetType(kind + "Move" + (level == 1 ? "Level1" : "") + ", Assembly-CSharp"));
+			}
+		foreach (string item in new[] { "ItemBlood", "ItemMoney" })
+			Box(Prefab("Prefabs/" + item, typeof(ItemControl), typeof(Renderer), typeof(AudioSource)), 20, 20, 20);
+		Prefab("Prefabs/Money", typeof(MoneyMove), typeof(GUIText));
+		Prefab("Prefabs/RoundPanel", typeof(RoundControl), typeof(GUIText)).GetComponent<RoundControl>().speed = 20;
+		Prefab("Prefabs/War/Score", typeof(ScoreControl));
+	}
+
+	// The war of a level: the player's place and camera, the holders that the scripts fill, the
+	// waypoints, and the death and blood screens.
+	static void War(int level, string[] points)
+	{
+		GameObject war = Prefab("Prefabs/War/WarLevel" + level, typeof(CreateEnemy));
+		Child(war, "Levels", Vector3.zero, typeof(LoadLevel));
+		Child(war, "Mains", new Vector3(0, 10, -40), typeof(LoadMain));
+		Child(war, "WeaponPlace", new Vector3(0, 10, -20), typeof(LoadWeapon));
+		Child(war, "Arrow_Reloads", new Vector3(0, 10, -15));
+		GameObject camera = Child(Child(war, "CameraPlace", new Vector3(0, 10, -10)), "Main Camera", Vector3.zero, typeof(Camera), typeof(Shocking2));
+		camera.GetComponent<Shocking2>().centerRotate = camera.transform;
+		Child(camera, "Arrow_Fires", new Vector3(0, 0, 10));
+		Child(war, "Camera2", new Vector3(0, 60, -120), typeof(Camera)).camera.enabled = false;
+		GameObject enemies = Child(war, "Enemies", Vector3.zero);
+		Vector3 start = Vector3.zero;
+		foreach (string point in points)
+		{
+			string[] p = point.Split(' ');
+			Vector3 at = new Vector3(float.Parse(p[1]), float.Parse(p[2]), float.Parse(p[3]));
+			Child(war, p[0], at);
+			if (p[0] == "Point0") start = at;
+		}
+		for (int i = 0; i < 4; i++) Child(war, "Point9" + i, new Vector3(0, -10, 100 + 10 * i));
+		Child(war, "Point9", new Vector3(0, -10, 100));
+		Child(enemies, "Spears", start);
+		Child(enemies, "Swords", start);
+		Child(enemies, "Archers", new Vector3(0, -5, 520));
+		foreach (string holder in new[] { "Moneys", "Scores", "RoundPanels" }) Child(war, holder, Vector3.zero);
+		Child(war, "Dead", Vector3.zero, typeof(DeadControl), typeof(GUITexture));
+		GameObject blood = Child(war, "Blood", Vector3.zero, typeof(GUITexture), typeof(TurnOffGuiTextture));
+		blood.guiTexture.enabled = false;
+		blood.GetComponent<TurnOffGuiTextture>().TimeToTurnOff = 0.3f;
 	}
 }

@@ -178,7 +178,7 @@ public class SwordMove : MonoBehaviour {
 		
 		// 计算中间参数
 		float z1 = (M1 * M2 - M3 * M4) / (M1 * M6 - M3 * M5);
-		float y1 = (M2 - M6 * z1) / M1;
+		float y1 = (M4 - M5 * z1) / M1;
 		float x1 = (d2 - u.y * y1 - u.z * z1) / u.x;
 		PointD = new Vector3(x1,y1,z1);
 	}

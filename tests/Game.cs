@@ -30,6 +30,23 @@ static class Game
 		Driver.Run(1);
 	}
 
+	// From the menu through the loading screen into the war of the level.
+	public static void War(int level)
+	{
+		Menu();
+		LevelControl.Level = level;
+		Driver.Tap(512, 600);
+		Driver.Seconds(5.1f);
+	}
+
+	// Holds the fire button for the given seconds, then lets go.
+	public static void Shoot(float hold)
+	{
+		Driver.Press(900, 230);
+		Driver.Seconds(hold);
+		Driver.Release();
+	}
+
 	public static bool Drew(string text) { return Driver.Drawn().Exists(s => s.Contains(text)); }
 
 	// A script on a new object, its fields set as a designer would before it wakes.

@@ -112,7 +112,7 @@ public class PartsTests
 		Near(new Vector3(10, 0, 10), orbiter.transform.position);
 		Near(new Vector3(0, 0, -1), orbiter.transform.forward, 0.05f);
 
-		StreetLine street = Game.Make<StreetLine>("Street", s => { s.Pos0 = Point("P0", -300, -30, 0); s.Pos1 = Point("P1", 0, 0, 0); s.Pos2 = Point("P2", 0, 30, 300); });
+		StreetLine street = Game.Make<StreetLine>("Street", s => { s.Pos0 = Point("P0", -250, -25, 70); s.Pos1 = Point("P1", 50, 5, 70); s.Pos2 = Point("P2", 50, 35, 370); });
 		GameObject camera = new GameObject("Camera");
 		camera.AddComponent<Camera>();
 		camera.tag = "MainCamera";
@@ -135,7 +135,7 @@ public class PartsTests
 
 		// The corner's centre lies where the perpendiculars from the two points 100 along each leg meet.
 		Vector3 d = StreetLine.PointD, inLeg = new Vector3(-300, -30, 0).normalized, outLeg = new Vector3(0, 30, 300).normalized;
-		Vector3 ta = inLeg * 100, tc = outLeg * 100;
+		Vector3 corner = new Vector3(50, 5, 70), ta = corner + inLeg * 100, tc = corner + outLeg * 100;
 		Assert.Equal(0, Vector3.Dot(d - ta, inLeg), 0.01f);
 		Assert.Equal(0, Vector3.Dot(d - tc, outLeg), 0.01f);
 		Assert.Equal(Vector3.Distance(d, ta), Vector3.Distance(d, tc), 0.01f);
