@@ -125,7 +125,7 @@ public static class Start
 				// Swords and archers are made at 2.5 times their size.
 				float size = kind == "Spear" ? 1 : 0.4f;
 				GameObject enemy = Box(Prefab("Prefabs/" + kind + "Level" + level, typeof(EnemyGetHit), typeof(Animation), typeof(AudioSource)), 40 * size, 60 * size, 40 * size);
-				enemy.GetComponent<EnemyGetHit>().Blood = level + (kind == "Spear" ? 1 : kind == "Archer" ? 2 : 3);
+				enemy.GetComponent<EnemyGetHit>().Blood = level + (kind == "Sword" ? 2 : 1);
 				if (kind != "Archer") enemy.AddComponent(Type.GetType(kind + "Move" + (level == 1 ? "Level1" : "") + ", Assembly-CSharp"));
 			}
 		foreach (string item in new[] { "ItemBlood", "ItemMoney" })

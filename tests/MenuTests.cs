@@ -2,9 +2,10 @@ using UnityEngine;
 using Xunit;
 
 // The splash, the instructions, the menu, the shops, the loading screen and the endless chooser (J1-J7).
-public class MenuTests
+public class MenuTests : System.IDisposable
 {
 	public MenuTests() { Game.Reset(); }
+	public void Dispose() { Assert.Empty(Driver.Errors); }
 
 	[Fact]
 	public void J1_splash_follows_the_orientation_then_opens_the_instructions()

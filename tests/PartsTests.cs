@@ -4,9 +4,10 @@ using UnityEngine;
 using Xunit;
 
 // The components that need no prefab, put on objects of the stand-in's scene (J15-J18).
-public class PartsTests
+public class PartsTests : System.IDisposable
 {
 	public PartsTests() { Game.Reset(); }
+	public void Dispose() { Assert.Empty(Driver.Errors); }
 
 	static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f)
 	{
