@@ -104,6 +104,7 @@ public static class Start
 	{
 		War(1, Level1Points);
 		War(2, Level2Points);
+		BossLevel();
 		for (int level = 1; level <= 3; level++)
 		{
 			GameObject main = Box(Prefab("Prefabs/War/Mains/Main" + level, typeof(FireControl), typeof(GetHit), typeof(Animation), typeof(AudioSource)), 10, 10, 10);
@@ -135,19 +136,30 @@ public static class Start
 		Prefab("Prefabs/War/Score", typeof(ScoreControl));
 	}
 
-	// The war of a level: the player's place and camera, the holders that the scripts fill, the
-	// waypoints, and the death and blood screens.
+	// The war of a level: the player's place, camera and aim, the holders that the scripts fill,
+	// and the death and blood screens. Levels 1 and 2 add the waypoints and the enemies' holders.
+	static GameObject War(int level, Vector3 player, float pitch)
+	{
+		GameObject war = Prefab("Prefabs/War/WarLevel" + level, level < 3 ? new[] { typeof(CreateEnemy) } : new Type[0]);
+		Child(war, "Levels", Vector3.zero, typeof(LoadLevel));
+		Child(war, "Mains", player, typeof(LoadMain));
+		Child(war, "WeaponPlace", player + new Vector3(0, 0, 20), typeof(LoadWeapon));
+		Child(war, "Arrow_Reloads", player + new Vector3(0, 0, 25));
+		GameObject camera = Child(Child(war, "CameraPlace", player + new Vector3(0, 0, 30)), "Main Camera", Vector3.zero, typeof(Camera), typeof(Shocking2));
+		camera.GetComponent<Shocking2>().centerRotate = camera.transform;
+		Child(camera, "Arrow_Fires", new Vector3(0, 0, 10)).transform.localEulerAngles = new Vector3(-pitch, 0, 0);
+		Child(war, "Camera2", player + new Vector3(0, 50, -80), typeof(Camera)).camera.enabled = false;
+		Child(war, "RoundPanels", Vector3.zero);
+		Child(war, "Dead", Vector3.zero, typeof(DeadControl), typeof(GUITexture));
+		GameObject blood = Child(war, "Blood", Vector3.zero, typeof(GUITexture), typeof(TurnOffGuiTextture));
+		blood.guiTexture.enabled = false;
+		blood.GetComponent<TurnOffGuiTextture>().TimeToTurnOff = 0.3f;
+		return war;
+	}
+
 	static void War(int level, string[] points)
 	{
-		GameObject war = Prefab("Prefabs/War/WarLevel" + level, typeof(CreateEnemy));
-		Child(war, "Levels", Vector3.zero, typeof(LoadLevel));
-		Child(war, "Mains", new Vector3(0, 10, -40), typeof(LoadMain));
-		Child(war, "WeaponPlace", new Vector3(0, 10, -20), typeof(LoadWeapon));
-		Child(war, "Arrow_Reloads", new Vector3(0, 10, -15));
-		GameObject camera = Child(Child(war, "CameraPlace", new Vector3(0, 10, -10)), "Main Camera", Vector3.zero, typeof(Camera), typeof(Shocking2));
-		camera.GetComponent<Shocking2>().centerRotate = camera.transform;
-		Child(camera, "Arrow_Fires", new Vector3(0, 0, 10));
-		Child(war, "Camera2", new Vector3(0, 60, -120), typeof(Camera)).camera.enabled = false;
+		GameObject war = War(level, new Vector3(0, 10, -40), 0);
 		GameObject enemies = Child(war, "Enemies", Vector3.zero);
 		Vector3 start = Vector3.zero;
 		foreach (string point in points)
@@ -162,10 +174,36 @@ public static class Start
 		Child(enemies, "Spears", start);
 		Child(enemies, "Swords", start);
 		Child(enemies, "Archers", new Vector3(0, -5, 520));
-		foreach (string holder in new[] { "Moneys", "Scores", "RoundPanels" }) Child(war, holder, Vector3.zero);
-		Child(war, "Dead", Vector3.zero, typeof(DeadControl), typeof(GUITexture));
-		GameObject blood = Child(war, "Blood", Vector3.zero, typeof(GUITexture), typeof(TurnOffGuiTextture));
-		blood.guiTexture.enabled = false;
-		blood.GetComponent<TurnOffGuiTextture>().TimeToTurnOff = 0.3f;
+		foreach (string holder in new[] { "Moneys", "Scores" }) Child(war, holder, Vector3.zero);
+	}
+
+	// The boss level: the boss circles Orbit, 400 away at a height of 268 over the player's aim,
+	// swinging between SpeedDown and SpeedUp and firing between CanFireLeft and NoFireRight. The
+	// aim rises 22.5 degrees so that a full shot meets the boss where its circle crosses the aim.
+	static void BossLevel()
+	{
+		Vector3 player = new Vector3(785, 10, -520), orbit = new Vector3(785, 278, 0);
+		GameObject war = War(3, player, 22.5f);
+		Child(war, "Myself", player);
+		Child(war, "BossBlood", orbit + new Vector3(0, 150, 400), typeof(Renderer));
+		GameObject boss = Box(Child(war, "BlackFly", Around(orbit, -25), typeof(BlackFlyControl), typeof(LazerManFire), typeof(BossBloodControl), typeof(Animation), typeof(AudioSource)), 120, 120, 120);
+		boss.GetComponent<BlackFlyControl>().Target = Child(war, "Orbit", orbit).transform;
+		boss.GetComponent<LazerManFire>().RanToFire = 95;
+		Child(Child(boss, "FlyGun", new Vector3(0, -80, 0)), "LazerPlace", Vector3.zero).transform.localEulerAngles = new Vector3(0, 180, 0);
+		string[] zones = { "SpeedDown -45", "NoFireRight -38", "CanFireLeft -8", "SpeedUp 20" };
+		foreach (string zone in zones)
+		{
+			string[] z = zone.Split(' ');
+			Box(Child(war, z[0], Around(orbit, float.Parse(z[1]))), 20, 20, 20);
+		}
+		GameObject scale = Prefab("Prefabs/LazerBoomScale", typeof(LazerBoomScaleControl), typeof(ParticleEmitter));
+		scale.GetComponent<LazerBoomScaleControl>().ScaleTo = 5;
+		Box(Prefab("Prefabs/LazerBoomMove", typeof(LazerBoomMove), typeof(ParticleEmitter)), 10, 10, 10);
+	}
+
+	// A point on the boss's circle, the angle in degrees from the aim towards +x.
+	static Vector3 Around(Vector3 orbit, float angle)
+	{
+		return orbit + Quaternion.Euler(0, angle, 0) * new Vector3(0, 0, 400);
 	}
 }
