@@ -52,10 +52,8 @@ public class BattleTests : System.IDisposable
 	[Fact]
 	public void After_the_last_round_the_stage_finishes_and_the_score_board_comes()
 	{
-		Game.Menu();
-		CreateEnemy.Round = 10;
-		Driver.Tap(512, 600);
-		Driver.Seconds(6.4f);
+		Game.War(1, 10);
+		Driver.Seconds(1.3f);
 		Assert.True(Game.Drew("GUIText \"Finish Stage\""));
 		Assert.False(GameObject.Find("Scores/ScoreBoard"));
 		Driver.Seconds(2);
@@ -93,11 +91,8 @@ public class BattleTests : System.IDisposable
 		for (int level = 1; level <= 2; level++)
 		{
 			Game.Reset();
-			Game.Menu();
-			CreateEnemy.Round = 6;
-			LevelControl.Level = level;
-			Driver.Tap(512, 600);
-			Driver.Seconds(9.1f);
+			Game.War(level, 6);
+			Driver.Seconds(4);
 			GetHit.CastleBlood = 100;
 			List<Vector3>[] paths = { new List<Vector3>(), new List<Vector3>() };
 			int[] cost = Follow(new[] { First("Spears"), First("Swords") }, paths);
@@ -118,11 +113,13 @@ public class BattleTests : System.IDisposable
 		Game.War(1);
 		Driver.Press(900, 230);
 		Assert.True(GameObject.Find("Arrow_Reloads/Arrow_Reload"));
+		Assert.True(GameObject.Find("Main1").animation.IsPlaying("Ready"));
 		Driver.Seconds(2);
 		Assert.Equal(10, FireControl.Power);
 		Assert.True(Game.Drew("Label (982, 10, 64, 256) \"Textture/Power/Thunder/10\""));
 		Assert.True(GameObject.Find("Arrow_Reload/Thunder1").renderer.enabled);
 		Driver.Release();
+		Assert.True(GameObject.Find("WeaponLevel3").animation.IsPlaying("Fire"));
 		Assert.False(GameObject.Find("Arrow_Reload"));
 		Transform arrow = GameObject.Find("War/Arrow_Fire").transform;
 		Assert.Equal(20, arrow.GetComponent<ArrowControl>().speed);
@@ -136,6 +133,7 @@ public class BattleTests : System.IDisposable
 		Driver.Press(900, 80);
 		Driver.Run(10);
 		Assert.True(GameObject.Find("Main1").GetComponent<Collider>().isTrigger);
+		Assert.True(GameObject.Find("Main1").animation.IsPlaying("Stand_Cround"));
 		Assert.True(GameObject.Find("Main Camera").transform.localPosition.y < 0);
 		Driver.Release();
 		Assert.False(GameObject.Find("Main1").GetComponent<Collider>().isTrigger);
@@ -196,10 +194,7 @@ public class BattleTests : System.IDisposable
 	public void J11_arrows_kill_and_kills_pay_by_kind()
 	{
 		LevelControl.WeaponLevel = 3;
-		Game.Menu();
-		CreateEnemy.Round = 6;
-		Driver.Tap(512, 600);
-		Driver.Seconds(5.1f);
+		Game.War(1, 6);
 		GetHit.CastleBlood = 100;
 		for (int shot = 0; shot < 25; shot++) { Game.Shoot(1); Driver.Seconds(1); }
 		Assert.True(ScoreKeeping.KillSpears > 0);
@@ -336,14 +331,12 @@ public class BattleTests : System.IDisposable
 	[Fact]
 	public void J13_score_board_counts_kills_at_their_prices_then_opens_the_next_level()
 	{
-		Game.Menu();
-		CreateEnemy.Round = 10;
+		Game.War(1, 10);
 		ScoreKeeping.KillSpears = 3;
 		ScoreKeeping.KillArchers = 2;
 		ScoreKeeping.KillSwords = 1;
 		ScoreKeeping.KillItems = 1;
-		Driver.Tap(512, 600);
-		Driver.Seconds(8.5f);
+		Driver.Seconds(3.4f);
 		Assert.True(GameObject.Find("ScoreBoard"));
 		Assert.True(Game.Drew("Label (352, 124, 500, 300) \" x     3\""));
 		Assert.True(Game.Drew("Label (512, 124, 500, 300) \"  =    60\""));

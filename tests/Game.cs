@@ -30,11 +30,13 @@ static class Game
 		Driver.Run(1);
 	}
 
-	// From the menu through the loading screen into the war of the level.
-	public static void War(int level)
+	// From the menu through the loading screen into the war of the level, the rounds before the
+	// first to be played counted as done.
+	public static void War(int level, int roundsDone = 0)
 	{
 		Menu();
 		LevelControl.Level = level;
+		CreateEnemy.Round = roundsDone;
 		Driver.Tap(512, 600);
 		Driver.Seconds(5.1f);
 	}

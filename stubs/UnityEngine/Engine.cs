@@ -24,14 +24,14 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static readonly List<Touch> touches = new List<Touch>();
-		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && touches.Exists(t => t.phase == TouchPhase.Began); }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && touches.Exists(t => t.phase == TouchPhase.Ended); }
 		public static Vector3 mousePosition { get { return touches.Count == 0 ? Vector3.zero : new Vector3(touches[0].position.x, touches[0].position.y, 0); } }
-		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
+		// The device has no keyboard.
+		public static bool GetKeyDown(KeyCode key) { return false; }
+		public static bool GetKeyUp(KeyCode key) { return false; }
 	}
 
 	public static class Screen
@@ -105,10 +105,8 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		internal Vector3[] positions = new Vector3[0];
-		internal Color startColor, endColor;
-		internal float startWidth, endWidth;
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+		public void SetColors(Color start, Color end) { }
+		public void SetWidth(float start, float end) { }
 		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
 		public Vector3 GetPosition(int index) { return positions[index]; }
@@ -129,7 +127,6 @@ namespace UnityEngine
 		public float minSize, maxSize;
 		Particle[] _particles = new Particle[0];
 		public Particle[] particles { get { return (Particle[])_particles.Clone(); } set { _particles = (Particle[])value.Clone(); } }
-		public int particleCount { get { return _particles.Length; } }
 		public void ClearParticles() { _particles = new Particle[0]; }
 		public void Emit(int count)
 		{
@@ -146,9 +143,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public bool isPlaying { get; private set; }
 		public void PlayOneShot(AudioClip clip) { this.clip = clip; }
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 	}
 
 	public class Animation : Behaviour
@@ -171,7 +167,6 @@ namespace UnityEngine
 	{
 		internal Collision(Transform other) { transform = other; }
 		public Transform transform { get; private set; }
-		public GameObject gameObject { get { return transform.gameObject; } }
 	}
 
 	public class Collider : Component
@@ -274,7 +269,6 @@ namespace UnityEngine
 	// Records what is drawn in the frame's list; rects start top-left.
 	public static class GUI
 	{
-		public static void Label(Rect position, string text) { Draw("Label", position, text, null); }
 		public static void Label(Rect position, string text, GUIStyle style) { Draw("Label", position, text, style); }
 		public static void Label(Rect position, Texture image, GUIStyle style) { Draw("Label", position, Name(image), style); }
 		public static void Box(Rect position, string text, GUIStyle style) { Draw("Box", position, text, style); }

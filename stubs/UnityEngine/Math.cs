@@ -114,7 +114,6 @@ namespace UnityEngine
 			}
 		}
 		static float Wrap(float a) { a %= 360; if (a < 0) a += 360; return a > 359.9995f ? 0 : a; }
-		public override string ToString() { return eulerAngles.ToString(); }
 	}
 
 	public struct Color
@@ -127,7 +126,6 @@ namespace UnityEngine
 		public static Color green { get { return new Color(0, 1, 0); } }
 		public static Color blue { get { return new Color(0, 0, 1); } }
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
-		public override string ToString() { return "RGBA(" + r.ToString("0.###") + ", " + g.ToString("0.###") + ", " + b.ToString("0.###") + ", " + a.ToString("0.###") + ")"; }
 	}
 
 	public struct Rect

@@ -36,7 +36,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 
 		public GameObject(string name) : this(name, true) { }
-		public GameObject() : this("New Game Object") { }
 		internal GameObject(string name, bool inScene)
 		{
 			this.name = name;
