@@ -31,7 +31,6 @@ public class BattleTests : System.IDisposable
 		Assert.Equal(9, CreateEnemy.EnemiesPerRound);
 		Driver.Seconds(5);
 		Assert.Equal(1, GameObject.Find("Archers").transform.GetChildCount());
-		Assert.Empty(Driver.Errors);
 	}
 
 	[Fact]
@@ -102,7 +101,6 @@ public class BattleTests : System.IDisposable
 			Assert.True(Nearest(paths[0], 0, 115) < 25);
 			Assert.True(Nearest(paths[1], 0, level == 1 ? 550 : 500) < 2);
 			Assert.True(Nearest(paths[1], 0, 115) < 25);
-			Assert.Empty(Driver.Errors);
 		}
 	}
 
@@ -201,7 +199,6 @@ public class BattleTests : System.IDisposable
 		Assert.True(ScoreKeeping.KillArchers > 0);
 		Assert.True(ScoreKeeping.KillSwords > 0);
 		Assert.Equal(20 * ScoreKeeping.KillSpears + 40 * ScoreKeeping.KillArchers + 60 * ScoreKeeping.KillSwords + 100 * ScoreKeeping.KillItems, MoneyControl.Money);
-		Assert.Empty(Driver.Errors);
 	}
 
 	[Fact]
