@@ -101,6 +101,7 @@ public class BattleTests : System.IDisposable
 			Assert.True(Nearest(paths[0], 0, 115) < 25);
 			Assert.True(Nearest(paths[1], 0, level == 1 ? 550 : 500) < 2);
 			Assert.True(Nearest(paths[1], 0, 115) < 25);
+			Assert.Empty(Driver.Errors);
 		}
 	}
 
