@@ -107,9 +107,7 @@ public static class Start
 		BossLevel();
 		for (int level = 1; level <= 3; level++)
 		{
-			GameObject main = Box(Prefab("Prefabs/War/Mains/Main" + level, typeof(FireControl), typeof(GetHit), typeof(Animation), typeof(AudioSource)), 10, 10, 10);
-			main.GetComponent<FireControl>().BowFire = Resources.Load("Sounds/BowFire", typeof(AudioClip)) as AudioClip;
-			main.GetComponent<GetHit>().hit = Resources.Load("Sounds/Hit", typeof(AudioClip)) as AudioClip;
+			Box(Prefab("Prefabs/War/Mains/Main" + level, typeof(FireControl), typeof(GetHit), typeof(Animation), typeof(AudioSource)), 10, 10, 10);
 			Prefab("Prefabs/War/Weapons/WeaponLevel" + level, typeof(Animation));
 			GameObject reload = Prefab("Prefabs/Arrow_ReloadLevel" + level, typeof(ArrowReloadControl), typeof(Renderer));
 			if (level == 3)

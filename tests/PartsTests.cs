@@ -149,26 +149,25 @@ public class PartsTests : System.IDisposable
 		return g;
 	}
 
+	static void Turn(iPhoneOrientation device, iPhoneScreenOrientation screen)
+	{
+		Driver.Turn(device);
+		Driver.Run(1);
+		Assert.Equal(screen, iPhoneSettings.screenOrientation);
+	}
+
 	[Fact]
 	public void J18_the_screen_follows_the_device()
 	{
 		RotateIpad2 landscape = Game.Make<RotateIpad2>("Ipad2");
-		Driver.Turn(iPhoneOrientation.LandscapeRight);
-		Driver.Run(1);
-		Assert.Equal(iPhoneScreenOrientation.LandscapeRight, iPhoneSettings.screenOrientation);
-		Driver.Turn(iPhoneOrientation.Portrait);
-		Driver.Run(1);
-		Assert.Equal(iPhoneScreenOrientation.LandscapeRight, iPhoneSettings.screenOrientation);
+		Turn(iPhoneOrientation.LandscapeRight, iPhoneScreenOrientation.LandscapeRight);
+		Turn(iPhoneOrientation.Portrait, iPhoneScreenOrientation.LandscapeRight);
 
 		UnityEngine.Object.Destroy(landscape.gameObject);
 		Game.Make<RotateIpad4>("Ipad4");
-		Driver.Run(2);
-		Assert.Equal(iPhoneScreenOrientation.Portrait, iPhoneSettings.screenOrientation);
-		Driver.Turn(iPhoneOrientation.PortraitUpsideDown);
 		Driver.Run(1);
-		Assert.Equal(iPhoneScreenOrientation.PortraitUpsideDown, iPhoneSettings.screenOrientation);
-		Driver.Turn(iPhoneOrientation.LandscapeLeft);
-		Driver.Run(1);
-		Assert.Equal(iPhoneScreenOrientation.LandscapeLeft, iPhoneSettings.screenOrientation);
+		Turn(iPhoneOrientation.Portrait, iPhoneScreenOrientation.Portrait);
+		Turn(iPhoneOrientation.PortraitUpsideDown, iPhoneScreenOrientation.PortraitUpsideDown);
+		Turn(iPhoneOrientation.LandscapeLeft, iPhoneScreenOrientation.LandscapeLeft);
 	}
 }
