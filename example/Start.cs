@@ -134,19 +134,25 @@ public static class Start
 		Prefab("Prefabs/War/Score", typeof(ScoreControl));
 	}
 
-	// The war of a level: the player's place, camera and aim, the holders that the scripts fill,
-	// and the death and blood screens. Levels 1 and 2 add the waypoints and the enemies' holders.
-	static GameObject War(int level, Vector3 player, float pitch)
+	// The war of a level: the player's place, facing (degrees from +z towards +x), camera and aim,
+	// the holders that the scripts fill, and the death and blood screens. Levels 1 and 2 add the
+	// waypoints and the enemies' holders.
+	static GameObject War(int level, Vector3 player, float pitch, float yaw)
 	{
 		GameObject war = Prefab("Prefabs/War/WarLevel" + level, level < 3 ? new[] { typeof(CreateEnemy) } : new Type[0]);
 		Child(war, "Levels", Vector3.zero, typeof(LoadLevel));
-		Child(war, "Mains", player, typeof(LoadMain));
-		Child(war, "WeaponPlace", player + new Vector3(0, 0, 20), typeof(LoadWeapon));
-		Child(war, "Arrow_Reloads", player + new Vector3(0, 0, 25));
-		GameObject camera = Child(Child(war, "CameraPlace", player + new Vector3(0, 0, 30)), "Main Camera", Vector3.zero, typeof(Camera), typeof(Shocking2));
+		Quaternion turn = Quaternion.Euler(0, yaw, 0);
+		GameObject[] facing = {
+			Child(war, "Mains", player, typeof(LoadMain)),
+			Child(war, "WeaponPlace", player + turn * new Vector3(0, 0, 20), typeof(LoadWeapon)),
+			Child(war, "Arrow_Reloads", player + turn * new Vector3(0, 0, 25)),
+			Child(war, "CameraPlace", player + turn * new Vector3(0, 0, 30)),
+			Child(war, "Camera2", player + turn * new Vector3(0, 50, -80), typeof(Camera)) };
+		facing[4].camera.enabled = false;
+		GameObject camera = Child(facing[3], "Main Camera", Vector3.zero, typeof(Camera), typeof(Shocking2));
 		camera.GetComponent<Shocking2>().centerRotate = camera.transform;
 		Child(camera, "Arrow_Fires", new Vector3(0, 0, 10)).transform.localEulerAngles = new Vector3(-pitch, 0, 0);
-		Child(war, "Camera2", player + new Vector3(0, 50, -80), typeof(Camera)).camera.enabled = false;
+		foreach (GameObject g in facing) g.transform.localRotation = turn;
 		Child(war, "RoundPanels", Vector3.zero);
 		Child(war, "Dead", Vector3.zero, typeof(DeadControl), typeof(GUITexture));
 		GameObject blood = Child(war, "Blood", Vector3.zero, typeof(GUITexture), typeof(TurnOffGuiTextture));
@@ -157,7 +163,7 @@ public static class Start
 
 	static void War(int level, string[] points)
 	{
-		GameObject war = War(level, new Vector3(0, 10, -40), 0);
+		GameObject war = War(level, new Vector3(0, 10, -40), 0, 0);
 		GameObject enemies = Child(war, "Enemies", Vector3.zero);
 		Vector3 start = Vector3.zero;
 		foreach (string point in points)
@@ -175,15 +181,17 @@ public static class Start
 		foreach (string holder in new[] { "Moneys", "Scores" }) Child(war, holder, Vector3.zero);
 	}
 
-	// The boss level: the boss circles Orbit, 400 away at a height of 268 over the player's aim,
-	// swinging between SpeedDown and SpeedUp and firing between CanFireLeft and NoFireRight. The
-	// aim rises 22.5 degrees so that a full shot meets the boss where its circle crosses the aim.
+	// The boss level: after circling Orbit for its first moves, the boss keeps to a box of local
+	// x 660-910, y 240-316, z 300-500 (BlackFlyControl). The player faces +x, the aim raised
+	// 3 degrees to cross the box's middle near the boss's height. Orbit lies by the player, 400
+	// short of the middle: the boss circles the player across the aim, swinging between SpeedDown
+	// and SpeedUp and firing between CanFireLeft and NoFireRight.
 	static void BossLevel()
 	{
-		Vector3 player = new Vector3(785, 10, -520), orbit = new Vector3(785, 278, 0);
-		GameObject war = War(3, player, 22.5f);
+		Vector3 player = new Vector3(400, 260, 400), middle = new Vector3(785, 278, 400), orbit = middle - new Vector3(400, 0, 0);
+		GameObject war = War(3, player, 3, 90);
 		Child(war, "Myself", player);
-		Child(war, "BossBlood", orbit + new Vector3(0, 150, 400), typeof(Renderer));
+		Child(war, "BossBlood", middle + new Vector3(0, 150, 0), typeof(Renderer));
 		GameObject boss = Box(Child(war, "BlackFly", Around(orbit, -25), typeof(BlackFlyControl), typeof(LazerManFire), typeof(BossBloodControl), typeof(Animation), typeof(AudioSource)), 120, 120, 120);
 		boss.GetComponent<BlackFlyControl>().Target = Child(war, "Orbit", orbit).transform;
 		boss.GetComponent<LazerManFire>().RanToFire = 95;
@@ -199,9 +207,9 @@ public static class Start
 		Box(Prefab("Prefabs/LazerBoomMove", typeof(LazerBoomMove), typeof(ParticleEmitter)), 10, 10, 10);
 	}
 
-	// A point on the boss's circle, the angle in degrees from the aim towards +x.
+	// A point on the boss's circle, the angle in degrees from the aim (+x) towards -z.
 	static Vector3 Around(Vector3 orbit, float angle)
 	{
-		return orbit + Quaternion.Euler(0, angle, 0) * new Vector3(0, 0, 400);
+		return orbit + Quaternion.Euler(0, 90 + angle, 0) * new Vector3(0, 0, 400);
 	}
 }

@@ -34,8 +34,22 @@ public class BossTests : System.IDisposable
 		while (GetHit.MyBlood == 10) Driver.Run(1);
 		Assert.Equal(9, GetHit.MyBlood);
 
-		BossBloodControl.BossBlood = 3;
-		ShootBoss();
+		// Full shots, and cover while a lazer flies at the player until it has passed, until the boss dies.
+		while (!BossBloodControl.BossDead && !GetHit.Dead)
+		{
+			GameObject lazer = GameObject.Find("LazerBoomMove");
+			if (!lazer || lazer.transform.position.x < 380)
+			{
+				Game.Shoot(1);
+				Driver.Seconds(0.5f);
+			}
+			else
+			{
+				Driver.Press(900, 80);
+				while (lazer && lazer.transform.position.x > 380 && !BossBloodControl.BossDead) Driver.Run(1);
+				Driver.Release();
+			}
+		}
 		Assert.True(BossBloodControl.BossDead);
 		Assert.False(GameObject.Find("BossBlood").renderer.enabled);
 		Assert.True(LevelControl.EndlessMode);
@@ -74,11 +88,13 @@ public class BossTests : System.IDisposable
 	public void The_boss_circles_and_swings_between_its_zones_firing_only_after_CanFireLeft()
 	{
 		Game.War(3);
+		// The player keeps in cover, out of the lazers' way.
+		Driver.Press(900, 80);
 		Transform boss = Boss(), orbit = GameObject.Find("Orbit").transform;
 		bool reversed = false, forwardAgain = false;
 		while (!forwardAgain && Time.time < 40)
 		{
-			Assert.False(LazerManFire.AreaFire && !reversed && boss.position.x < 785 - 400 * Mathf.Sin(18 * Mathf.Deg2Rad));
+			Assert.False(LazerManFire.AreaFire && !reversed && boss.position.z > 400 + 400 * Mathf.Sin(18 * Mathf.Deg2Rad));
 			Driver.Run(1);
 			Vector3 d = boss.position - orbit.position;
 			Assert.Equal(400, Mathf.Sqrt(d.x * d.x + d.z * d.z), 1);
