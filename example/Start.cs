@@ -95,9 +95,9 @@ public static class Start
 		"Point0 400 0 600", "Point1 0 0 600", "Point2 0 -10 300", "Point3 0 -5 420", "Point3_1 60 -4 400",
 		"Point4H 0 -5 380", "Point4 -25 -5 380", "Point4_1 -80 -4 390", "Point1_ 0 0 650", "Point2_ 0 -10 350" };
 	static readonly string[] Level2Points = {
-		"Point0 -400 0 600", "Point1 0 0 600", "Point2 0 -10 300", "Point2R 4 -7 440", "Point2F -4 -8 300",
+		"Point0 -400 0 600", "Point1 0 0 600", "Point2 0 -10 300", "Point2R 4 -7 440", "Point2F 0 -7 390",
 		"Point3 0 -8 360", "Point3R 25 -8 360", "Point3L -25 -8 360", "Point3_1 80 -6 380", "Point3_2 -80 -6 380",
-		"Point4 100 -9 200", "Point4_1 60 -8 250", "Point4_2 -60 -8 250", "Point4_1_2 100 -6 270", "Point4_2_2 -100 -6 270",
+		"Point4 60 -8 300", "Point4_1 60 -8 250", "Point4_2 -60 -8 250", "Point4_1_2 100 -6 270", "Point4_2_2 -100 -6 270",
 		"Point5 0 -8 320", "Point5_1 -60 -6 330", "Point5H 0 -8 330" };
 
 	static void Battle()

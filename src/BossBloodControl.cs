@@ -11,6 +11,7 @@ public class BossBloodControl : MonoBehaviour {
 	
 	void Update () {
 		if(BossBlood < 1){ 
+			if(BossDead) return;
 			GameObject.Find("BossBlood").transform.renderer.enabled = false;
 			BossDead = true;
 			GameObject ShopPanel = Instantiate(Resources.Load("Prefabs/RoundPanel")) as GameObject;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Shocking : MonoBehaviour {
 	
-	float SpeedShock;
+	public float SpeedShock = 0.01f;
 	public bool bStart = false;
 	
 	public bool up = true;
@@ -46,7 +46,7 @@ public class Shocking : MonoBehaviour {
 			if(up){
 				
 				if(bRandom)
-					vSelect = arrVecter[Random.Range(1, 14)];
+					vSelect = arrVecter[Random.Range(1, 15)];
 				
 				transform.RotateAround(centerRotate.position, transform.right, SpeedShock);
 				

@@ -47,7 +47,7 @@ public class Shocking2 : MonoBehaviour {
 			if(up){
 				
 				if(bRandom)
-					vSelect = arrVecter[Random.Range(1, 14)];
+					vSelect = arrVecter[Random.Range(1, 15)];
 				
 				transform.RotateAround(centerRotate.position, transform.right, SpeedShock);
 				

@@ -208,7 +208,6 @@ public class SpearMove : MonoBehaviour {
 		if(rand == 0)
 		{
 			rand = Random.Range(3, 6);
-			rand = 3;
 			switch(rand)
 			{
 				case 3:

@@ -106,6 +106,24 @@ public class BattleTests : System.IDisposable
 	}
 
 	[Fact]
+	public void Level_2_spearmen_take_each_of_the_three_routes_to_the_castle()
+	{
+		Game.War(2, 6);
+		GetHit.CastleBlood = 100;
+		// A spearman leaves only at a castle exit, as none is shot.
+		Transform spears = GameObject.Find("Spears").transform;
+		Dictionary<Transform, int> route = new Dictionary<Transform, int>();
+		HashSet<int> reached = new HashSet<int>();
+		while (reached.Count < 3 && Time.time < 150)
+		{
+			for (int i = 0; i < spears.GetChildCount(); i++) route[spears.GetChild(i)] = spears.GetChild(i).GetComponent<SpearMove>().rand;
+			Driver.Run(1);
+			foreach (KeyValuePair<Transform, int> r in route) if (!r.Key) reached.Add(r.Value);
+		}
+		Assert.Equal(new HashSet<int> { 3, 4, 5 }, reached);
+	}
+
+	[Fact]
 	public void J10_hold_charges_release_fires_and_cover_eye_and_pause_answer()
 	{
 		LevelControl.WeaponLevel = 3;
