@@ -163,7 +163,7 @@ public class CreateEnemy : MonoBehaviour {
 			if(TimeToCreateSpears > timeSpears){
 				GameObject NewSpear = Instantiate(Resources.Load("Prefabs/SpearLevel" + LevelControl.Level, typeof(GameObject))) as GameObject;
 				NewSpear.transform.parent = GameObject.Find("Spears").transform;
-				NewSpear.transform.localRotation = new Quaternion(0,0,0,0);
+				NewSpear.transform.localRotation = Quaternion.identity;
 				NewSpear.transform.localPosition = Vector3.zero;
 				NewSpear.transform.localScale = Vector3.one;
 				NewSpear.transform.LookAt(GameObject.Find("Point1").transform.position);
@@ -178,7 +178,7 @@ public class CreateEnemy : MonoBehaviour {
 			if(TimeToCreateArchers > timeArchers){
 				GameObject NewArcher = Instantiate(Resources.Load("Prefabs/ArcherLevel" + LevelControl.Level, typeof(GameObject))) as GameObject;
 				NewArcher.transform.parent = GameObject.Find("Archers").transform;
-				NewArcher.transform.localRotation = new Quaternion(0,0,0,0);
+				NewArcher.transform.localRotation = Quaternion.identity;
 				NewArcher.transform.localPosition = Vector3.zero;
 				NewArcher.transform.localScale = new Vector3(2.5f,2.5f,2.5f);
 				NewArcher.transform.LookAt(GameObject.Find("Point1").transform.position);
@@ -193,7 +193,7 @@ public class CreateEnemy : MonoBehaviour {
 			if(TimeToCreateSwords > timeSwords){
 				GameObject NewSword = Instantiate(Resources.Load("Prefabs/SwordLevel" + LevelControl.Level, typeof(GameObject))) as GameObject;
 				NewSword.transform.parent = GameObject.Find("Swords").transform;
-				NewSword.transform.localRotation = new Quaternion(0,0,0,0);
+				NewSword.transform.localRotation = Quaternion.identity;
 				NewSword.transform.localPosition = Vector3.zero;
 				NewSword.transform.localScale = new Vector3(2.5f,2.5f,2.5f);
 				NewSword.transform.LookAt(GameObject.Find("Point1").transform.position);

@@ -24,6 +24,7 @@ public class FireControl : MonoBehaviour
     public GUIStyle Style_Pause_Button;
     public GUIStyle Style_Eye_Button;
     bool Cover;
+    int FireFinger, CoverFinger;
     public AudioClip BowFire;
     public string CroundStand = "Stand";
     string AnimationName = "Ready";
@@ -118,13 +119,14 @@ public class FireControl : MonoBehaviour
             for (int i = 0; i < Input.touchCount; i++)
             {
                 touch = Input.GetTouch(i);
-                if (touch.position.x > Screen.width - 170 && touch.position.x < Screen.width - 42)
+                if (touch.position.x > Screen.width - 170 && touch.position.x < Screen.width - 42 || touch.phase == TouchPhase.Ended && CreateArros && touch.fingerId == FireFinger)
                 {
-                    if (touch.position.y > 172 && touch.position.y < 300)
+                    if (touch.position.y > 172 && touch.position.y < 300 || touch.phase == TouchPhase.Ended && CreateArros && touch.fingerId == FireFinger)
                     {
                         if (touch.phase == TouchPhase.Began)
                         {
                             {
+                                FireFinger = touch.fingerId;
                                 Ray ray = GameObject.Find("Main Camera").transform.camera.ScreenPointToRay(new Vector3(Screen.width / 2, Screen.height / 2, 0));
                                 RaycastHit hit;
                                 if (Physics.Raycast(ray.origin, ray.direction * 1000, out hit))
@@ -160,6 +162,7 @@ public class FireControl : MonoBehaviour
 
                             if (!IsInvoking("Fire"))
                             {
+                                if (CanCreateArros)
                                 {
                                     GetComponent<AudioSource>().PlayOneShot(BowFire);
                                 }
@@ -173,13 +176,14 @@ public class FireControl : MonoBehaviour
                 }
 
                 //Cover
-                if (touch.position.x > Screen.width - 170 && touch.position.x < Screen.width - 42)
+                if (touch.position.x > Screen.width - 170 && touch.position.x < Screen.width - 42 || touch.phase == TouchPhase.Ended && Cover && touch.fingerId == CoverFinger)
                 {
-                    if (touch.position.y > 20 && touch.position.y < 150)
+                    if (touch.position.y > 20 && touch.position.y < 150 || touch.phase == TouchPhase.Ended && Cover && touch.fingerId == CoverFinger)
                     {
                         if (touch.phase == TouchPhase.Began)
                         {
                             Cover = true;
+                            CoverFinger = touch.fingerId;
                             if (AnimationName != "Stand_Cround")
                             {
                                 GetComponent<Collider>().isTrigger = true;
@@ -435,7 +439,7 @@ public class FireControl : MonoBehaviour
 
             GameObject g = Instantiate(Resources.Load("Prefabs/Arrow_ReloadLevel" + LevelControl.WeaponLevel.ToString(), typeof(GameObject))) as GameObject;
             g.transform.parent = GameObject.Find("Arrow_Reloads").transform;
-            g.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            g.transform.localRotation = Quaternion.identity;
             g.transform.localPosition = Vector3.zero;
             g.transform.localScale = Vector3.one;
             g.name = "Arrow_Reload";

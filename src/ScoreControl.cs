@@ -140,6 +140,9 @@ public class ScoreControl : MonoBehaviour
 				else
 				{
 					LevelControl.Level = 1;
+					ScoreKeeping.KillItems = ScoreKeeping.KillSwords = ScoreKeeping.KillArchers = ScoreKeeping.KillSpears = 0;
+					GetHit.MyBlood = 10;
+					GetHit.CastleBlood = 10;
 					BackMenu();
 				}
 				

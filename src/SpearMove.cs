@@ -189,7 +189,7 @@ public class SpearMove : MonoBehaviour {
 		}
 		else
 		{
-			transform.rotation = new Quaternion(0, 0, 0, 0);
+			transform.rotation = Quaternion.identity;
 			animation.Stop();
 			AnimationName = "idle";
 			animation.Play(AnimationName);

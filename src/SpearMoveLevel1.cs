@@ -59,7 +59,7 @@ public class SpearMoveLevel1 : MonoBehaviour {
 					Resources.UnloadUnusedAssets();
 					GetHit.CastleBlood--;
 					CreateEnemy.EnemiesPerRound--;
-					transform.audio.PlayOneShot(AudioCome);
+					AudioSource.PlayClipAtPoint(AudioCome, transform.position);
 				}
 				
 				if(!Turn){
@@ -123,7 +123,7 @@ public class SpearMoveLevel1 : MonoBehaviour {
 				}
 			}
 			else{
-				transform.rotation = new Quaternion(0, 0,0, 0);
+				transform.rotation = Quaternion.identity;
 				transform.animation.Stop();
 				AnimationName ="idle";
 				transform.animation.Play(AnimationName);

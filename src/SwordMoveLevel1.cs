@@ -86,7 +86,7 @@ public class SwordMoveLevel1 : MonoBehaviour {
                 Resources.UnloadUnusedAssets();
                 GetHit.CastleBlood -= 3;
                 CreateEnemy.EnemiesPerRound -= 1;
-                transform.audio.PlayOneShot(AudioCome);
+                AudioSource.PlayClipAtPoint(AudioCome, transform.position);
             }
         }else{
             // Orbits PointD, the arc centre, at SpeedRotate/6 degrees per second, which is about

@@ -139,6 +139,7 @@ public class TagShieldControl : MonoBehaviour {
                     // model appears and nothing is charged or recorded.
                     if (MoneyControl.Money >= Money) {
                         LoadTag.Buyed_ShieldLevel2 = true;
+                            LevelControl.ShieldLevel = 2;
                         MoneyControl.Money -= Money;
                         PreOb = Instantiate (Resources.Load ("Prefabs/Menus/Level" + level + "/Main", typeof(GameObject))) as GameObject;
                     } else {
@@ -152,6 +153,7 @@ public class TagShieldControl : MonoBehaviour {
                 if (!LoadTag.Buyed_ShieldLevel3) {
                     if (MoneyControl.Money >= Money) {
                         LoadTag.Buyed_ShieldLevel3 = true;
+                            LevelControl.ShieldLevel = 3;
                         MoneyControl.Money -= Money;
                         PreOb = Instantiate (Resources.Load ("Prefabs/Menus/Level" + level + "/Main", typeof(GameObject))) as GameObject;
                     } else {

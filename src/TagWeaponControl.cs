@@ -139,6 +139,7 @@ public class TagWeaponControl : MonoBehaviour {
                     // money the WeaponNotMoney preview appears and nothing is charged.
                     if (MoneyControl.Money >= Money) {
                         LoadTag.Buyed_WeaponLevel2 = true;
+                            LevelControl.WeaponLevel = 2;
                         MoneyControl.Money -= 1000;
                         PreOb = Instantiate (Resources.Load ("Prefabs/Menus/Level" + level + "/Weapon", typeof(GameObject))) as GameObject;
                     } else {
@@ -179,7 +180,7 @@ public class TagWeaponControl : MonoBehaviour {
     if (GameObject.Find("Locator_Quiver").transform.GetChildCount() >0) {
             for (int a1=0; a1<GameObject.Find("Locator_Quiver").transform.GetChildCount();a1++) {
                 // Quivers keep their Quiver_Level name, so a quiver of the chosen level survives
-                // and only quivers of other levels are destroyed.
+                // and only previews and quivers of other levels are destroyed.
                 if (GameObject.Find("Locator_Quiver").transform.GetChild(a1).name != "Quiver_Level"+level) {
                     Destroy(GameObject.Find("Locator_Quiver").transform.GetChild(a1).gameObject);
                     Resources.UnloadUnusedAssets();
@@ -195,13 +196,15 @@ public class TagWeaponControl : MonoBehaviour {
             // full quiver and a failed one gets the QuiverNotMoney preview.
             if (!LoadTag.Buyed_WeaponLevel2 && level == "2" || !LoadTag.Buyed_WeaponLevel3 && level == "3") {
                 PreOb = Instantiate (Resources.Load ("Prefabs/Menus/Level" + level + "/QuiverNotMoney", typeof(GameObject))) as GameObject;
+                PreOb.name="QuiverNotMoney_Level"+level;
             } else {
                 PreOb = Instantiate (Resources.Load ("Prefabs/Menus/Level" + level + "/Quiver", typeof(GameObject))) as GameObject;
+                // The level in the name lets the keep-or-destroy loop and the existence check
+                // recognise this quiver on later calls; a preview is named apart, so a purchase
+                // replaces it.
+                PreOb.name="Quiver_Level"+level;
             }
             PreOb.transform.parent = GameObject.Find("Locator_Quiver").transform;
-            // The level in the name lets the keep-or-destroy loop and the existence check
-            // recognise this quiver on later calls.
-            PreOb.name="Quiver_Level"+level;
             PreOb.transform.localPosition = Vector3.zero;
             PreOb.transform.localScale = Vector3.one;
             PreOb.transform.localEulerAngles = Vector3.zero;

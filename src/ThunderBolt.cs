@@ -55,7 +55,7 @@ public class ThunderBolt : MonoBehaviour {
 		ArrayList BoltSegPositions = new ArrayList();
 		dis = maxDistance;
 
-		while (h > -dis||timeOut2<3f) {
+		while (h > -dis&&timeOut2<3f) {
 			timeOut2 +=Time.deltaTime;
 			lineRenderer.SetVertexCount(i + 1);
 			Vector3 pos = new Vector3(Random.Range(float.Parse((-jump + t.x).ToString()),float.Parse(( jump + t.x).ToString())), Random.Range(-3.5f,-1.5f), Random.Range(float.Parse((-jump + t.z).ToString ()),float.Parse((jump + t.z).ToString ())));
@@ -63,7 +63,7 @@ public class ThunderBolt : MonoBehaviour {
 			pos.y = pos.y + h;
 			h = pos.y;
 			lineRenderer.SetPosition(i, pos);
-			if (sparks && Random.Range(-1f, spread) > 0 && GameObject.Find("Sparks").transform.GetChildCount() ==10) {
+			if (sparks && Random.Range(-1f, spread) > 0 && GameObject.Find("Sparks").transform.GetChildCount() <10) {
 				Transform p = Instantiate(spark, transform.position, transform.rotation)as Transform;
 				p.parent = transform;
 				p.transform.localPosition = pos;

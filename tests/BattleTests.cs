@@ -156,6 +156,16 @@ public class BattleTests : System.IDisposable
 		Assert.False(GameObject.Find("Main1").GetComponent<Collider>().isTrigger);
 		Assert.Equal(Vector3.zero, GameObject.Find("Main Camera").transform.localPosition);
 
+		// A finger that slides off cover or the fire button still lets go where it lifts.
+		Driver.Press(900, 80);
+		Driver.Release(500, 400);
+		Assert.False(GameObject.Find("Main1").GetComponent<Collider>().isTrigger);
+		Driver.Press(900, 230);
+		Driver.Seconds(1);
+		Driver.Release(500, 400);
+		Assert.True(GameObject.Find("War/Arrow_Fire"));
+		Driver.Seconds(3);
+
 		Driver.Tap(920, 370);
 		Assert.True(Game.Drew("Button (874, 348, 100, 100) \"Textture/EyeOn\""));
 		Game.Shoot(2);

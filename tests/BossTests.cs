@@ -55,6 +55,7 @@ public class BossTests : System.IDisposable
 		Assert.True(LevelControl.EndlessMode);
 		Driver.Seconds(1.5f);
 		Assert.True(Game.Drew("GUIText \"Finish Stage\""));
+		Assert.Equal(1, GameObject.Find("RoundPanels").transform.GetChildCount());
 		Assert.False(GameObject.Find("BlackFly"));
 		Driver.Seconds(2);
 		Assert.False(GameObject.Find("War"));

@@ -85,7 +85,7 @@ public class MenuTests : System.IDisposable
 		Assert.Equal(999, MoneyControl.Money);
 		Assert.Equal(1, LevelControl.WeaponLevel);
 		Assert.True(GameObject.Find("Locator_Wp/Weapon"));
-		Assert.True(GameObject.Find("Locator_Quiver/Quiver_Level2"));
+		Assert.True(GameObject.Find("Locator_Quiver/QuiverNotMoney_Level2"));
 
 		MoneyControl.Money = 1000;
 		Driver.Run(1);
@@ -96,6 +96,8 @@ public class MenuTests : System.IDisposable
 		Assert.Equal(2, LevelControl.WeaponLevel);
 		Assert.Equal("Prefabs/Menus/PopUp/Weapons/Material_TagWeapon2", Material("TagWeapon2"));
 		Assert.Equal(1.3f, GameObject.Find("Locator_Wp/Weapon").transform.localScale.x, 3);
+		Assert.False(GameObject.Find("Locator_Quiver/QuiverNotMoney_Level2"));
+		Assert.True(GameObject.Find("Locator_Quiver/Quiver_Level2"));
 
 		// Level 1 and an owned level are equipped again at no charge.
 		Driver.Tap(150, 300);

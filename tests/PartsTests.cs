@@ -41,11 +41,11 @@ public class PartsTests : System.IDisposable
 		for (int i = 0; i < sparkParticles.Length; i++) Near(sparkLine.GetPosition(i + 1), sparkParticles[i].position);
 		Assert.False(GameObject.Find("Lightning/Spark"));
 
-		// The thunderbolt strikes downwards past its maximum distance, glows, and is gone after its time out.
+		// The thunderbolt strikes downwards to one step past its maximum distance, glows, and is gone after its time out.
 		Particle[] thunderGlow = thunder.particleEmitter.particles;
 		Assert.Equal(thunderLine.positionCount, thunderGlow.Length);
 		for (int i = 1; i < thunderLine.positionCount; i++) Assert.True(thunderLine.GetPosition(i).y < thunderLine.GetPosition(i - 1).y);
-		Assert.True(thunderLine.GetPosition(thunderLine.positionCount - 1).y <= -120);
+		Assert.InRange(thunderLine.GetPosition(thunderLine.positionCount - 1).y, -123.5f, -120);
 		Near(thunderLine.GetPosition(3), thunderGlow[3].position);
 		Driver.Seconds(0.5f);
 		Assert.False(GameObject.Find("ThunderBolt"));
@@ -103,6 +103,7 @@ public class PartsTests : System.IDisposable
 		Driver.Run(1);
 		Near(new Vector3(10, 0, 0), pluto.transform.position);
 		Assert.False(shaker.bStart);
+		Assert.NotEqual(Quaternion.identity, shaker.transform.rotation);
 		Assert.NotEqual(Vector3.zero, shaker.vSelect);
 
 		GameObject target = new GameObject("Target");

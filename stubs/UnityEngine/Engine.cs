@@ -18,6 +18,7 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
+		public int fingerId;
 	}
 
 	// Fed by the Driver. A touch also presses mouse button 0 at its point; points start bottom-left.
@@ -144,6 +145,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public void PlayOneShot(AudioClip clip) { this.clip = clip; }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 		public void Play() { }
 	}
 
