@@ -130,7 +130,7 @@ public static class Start
 		foreach (string item in new[] { "ItemBlood", "ItemMoney" })
 			Box(Prefab("Prefabs/" + item, typeof(ItemControl), typeof(Renderer), typeof(AudioSource)), 20, 20, 20);
 		Prefab("Prefabs/Money", typeof(MoneyMove), typeof(GUIText));
-		Prefab("Prefabs/RoundPanel", typeof(RoundControl), typeof(GUIText)).GetComponent<RoundControl>().speed = 20;
+		Prefab("Prefabs/RoundPanel", typeof(RoundControl), typeof(GUIText)).GetComponent<RoundControl>().speed = 1000;
 		Prefab("Prefabs/War/Score", typeof(ScoreControl));
 	}
 

@@ -31,7 +31,6 @@ public class DeadControl : MonoBehaviour {
 				Shop();
 			}
 		}
-		else timer += Time.deltaTime;
 		}
 		else transform.guiTexture.enabled = false;
 	}
@@ -39,6 +38,7 @@ public class DeadControl : MonoBehaviour {
 	void Update (){
 		if(!b_Dead)
 			timer = 0;
+		else timer += Time.deltaTime;
 	}
 	
 	void PlayAgain(){
@@ -49,7 +49,7 @@ public class DeadControl : MonoBehaviour {
 		GetHit.CastleBlood = 10;
 		GetHit.Dead = false;
 		b_Dead = false;
-		if(GameObject.Find("Dead")){
+		if(GameObject.Find("Blood")){
 			Destroy(GameObject.Find("Blood").gameObject);
 			Resources.UnloadUnusedAssets();
 		}

@@ -31,6 +31,7 @@ public class ItemControl : MonoBehaviour
 			}
 			audio.PlayOneShot(audi);
 			transform.renderer.enabled = false;
+			GetComponent<Collider>().enabled = false;
 			Destroy(transform.gameObject, 1);
 			Resources.UnloadUnusedAssets();
 		}

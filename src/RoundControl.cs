@@ -75,7 +75,7 @@ public class RoundControl : MonoBehaviour {
             {
                 if (Round != LevelControl.MaxRound)
                 {
-                    transform.guiText.pixelOffset = new Vector2(transform.guiText.pixelOffset.x + speed + Time.deltaTime, 0);
+                    transform.guiText.pixelOffset = new Vector2(transform.guiText.pixelOffset.x + speed * Time.deltaTime, 0);
                 }
                 else
                 {
