@@ -121,7 +121,7 @@ public class SpearMove : MonoBehaviour {
 						}
 						break;
 						case 4:
-						if(rand4 > 5)
+						if(rand4 >= 5)
 						{
 							PrePos = GameObject.Find("Point4_1");
 							MidPos = GameObject.Find("Point4_1_2");
