@@ -44,11 +44,11 @@ void Start()
 	lineRenderer = GetComponent<LineRenderer>();
 	lineRenderer.SetColors(color1, color1);
 	lineRenderer.SetWidth(width, width);
-	lineRenderer.SetVertexCount(int.Parse(dis.ToString()));
+	lineRenderer.SetVertexCount((int)dis);
 	
-	oldPos = new Vector3[int.Parse(dis.ToString())];
-	curPos = new Vector3[int.Parse(dis.ToString())];
-	newPos = new Vector3[int.Parse(dis.ToString())];
+	oldPos = new Vector3[(int)dis];
+	curPos = new Vector3[(int)dis];
+	newPos = new Vector3[(int)dis];
  
 	lights = new Transform[0];
  
@@ -121,13 +121,13 @@ private void UpdateVectors()
 	}
 	//start
 	newPos[0] = Vector3.zero;
-	if (int.Parse(dis.ToString()) > 2)
-	newPos[int.Parse(dis.ToString()) - 1] = new Vector3(0, 0, int.Parse(dis.ToString()) - 1);
+	if ((int)dis > 2)
+	newPos[(int)dis - 1] = new Vector3(0, 0, (int)dis - 1);
 	
 	curPos[0].z = newPos[0].z;
-	curPos[int.Parse(dis.ToString()) - 1].z = newPos[int.Parse(dis.ToString()) - 1].z;
+	curPos[(int)dis - 1].z = newPos[(int)dis - 1].z;
 	oldPos[0] = curPos[0];
-	oldPos[int.Parse(dis.ToString()) - 1] = curPos[int.Parse(dis.ToString()) - 1];
+	oldPos[(int)dis - 1] = curPos[(int)dis - 1];
 }
  
 private void UpdateDis()
@@ -143,19 +143,19 @@ private void UpdateDis()
 	{
 		dis = Mathf.Round(hit.distance + 1);
 
-		oldPos = new Vector3[int.Parse(dis.ToString())];
-		curPos = new Vector3[int.Parse(dis.ToString())];
-		newPos = new Vector3[int.Parse(dis.ToString())];
-		lineRenderer.SetVertexCount(int.Parse(dis.ToString()));
+		oldPos = new Vector3[(int)dis];
+		curPos = new Vector3[(int)dis];
+		newPos = new Vector3[(int)dis];
+		lineRenderer.SetVertexCount((int)dis);
 	}
 	else
 	{
 		dis = maxDistance;
 		
-		oldPos =  new Vector3[int.Parse(dis.ToString())];
-		curPos =  new Vector3[int.Parse(dis.ToString())];
-		newPos =  new Vector3[int.Parse(dis.ToString())];
-		lineRenderer.SetVertexCount(int.Parse(dis.ToString()));
+		oldPos =  new Vector3[(int)dis];
+		curPos =  new Vector3[(int)dis];
+		newPos =  new Vector3[(int)dis];
+		lineRenderer.SetVertexCount((int)dis);
 	}
 	
 	for (int i = 0; i < newPosTemp.Length && i < newPos.Length; i++)
@@ -201,7 +201,7 @@ private void MakeLights()
  
 private void Glow()
 {
-	particleEmitter.Emit(int.Parse(dis.ToString()));
+	particleEmitter.Emit((int)dis);
 	Particle[] ghostP = particleEmitter.particles;
     for (int i = 0; i < ghostP.Length; i++)
     {

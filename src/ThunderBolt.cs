@@ -35,16 +35,16 @@ public class ThunderBolt : MonoBehaviour {
 		lineRenderer.SetWidth(width, width);//sets the width of lineRenderer 
 		UpdateBolt();//Call UpdateBolt
 	}
-	void SetStats( Color a, float b,float c,int d,bool e, float f,float g,bool h,bool i){//Sets Stats for Lightning.
-		color = a;
-		width = b;
-		jump = c;
-		maxDistance = d;
-		sparks = e;
-		spread = f;
-		timeOut = g;
-		glow = h;
-		createLight = i;
+	void SetStats( Color color, float width,float jump,int maxDistance,bool sparks, float spread,float timeOut,bool glow,bool createLight){//Sets Stats for Lightning.
+		this.color = color;
+		this.width = width;
+		this.jump = jump;
+		this.maxDistance = maxDistance;
+		this.sparks = sparks;
+		this.spread = spread;
+		this.timeOut = timeOut;
+		this.glow = glow;
+		this.createLight = createLight;
 	}
 	void UpdateBolt(){
 		if (!GetHit.Dead && !GetHit.Pause){		
@@ -58,7 +58,7 @@ public class ThunderBolt : MonoBehaviour {
 		while (h > -dis&&timeOut2<3f) {
 			timeOut2 +=Time.deltaTime;
 			lineRenderer.SetVertexCount(i + 1);
-			Vector3 pos = new Vector3(Random.Range(float.Parse((-jump + t.x).ToString()),float.Parse(( jump + t.x).ToString())), Random.Range(-3.5f,-1.5f), Random.Range(float.Parse((-jump + t.z).ToString ()),float.Parse((jump + t.z).ToString ())));
+			Vector3 pos = new Vector3(Random.Range(-jump + t.x, jump + t.x), Random.Range(-3.5f,-1.5f), Random.Range(-jump + t.z, jump + t.z));
 				light += pos.y;
 			pos.y = pos.y + h;
 			h = pos.y;
@@ -91,7 +91,7 @@ public class ThunderBolt : MonoBehaviour {
 		if(glow)
 			Glow();//Call Glow
 		
-		GameObject k = Instantiate(thunderSound, transform.position, transform.rotation)as GameObject;
+		Instantiate(thunderSound, transform.position, transform.rotation);
 		Destroy(gameObject, timeOut);
 		
 		Resources.UnloadUnusedAssets ();	
