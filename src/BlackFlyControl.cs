@@ -167,8 +167,7 @@ public class BlackFlyControl : MonoBehaviour {
 	}
 	
 	private int TimeMoveRandom(){
-		int Rand = Random.Range(3,8);
-		return Rand;
+		return Random.Range(3,8);
 	}
 	
 	void OnCollisionEnter(Collision collision){

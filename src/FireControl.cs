@@ -96,7 +96,7 @@ public class FireControl : MonoBehaviour
             {
                 if (GameObject.Find("Main Camera").transform.localPosition != new Vector3(0, CamPosy, 0))
                 {
-                    speedMoveCamera += (float)CamPosy / 10f;
+                    speedMoveCamera += CamPosy / 10f;
                     if (GameObject.Find("Main Camera").transform.localPosition.y > CamPosy)
                     {
                         GameObject.Find("Main Camera").transform.localPosition = new Vector3(0, speedMoveCamera, 0);

@@ -121,14 +121,12 @@ public class GetHit : MonoBehaviour {
 
     void gethit()
     {
-        int h = 0;
-        h = LevelControl.Level;
         if (MyBlood > 0)
         {
             GameObject.Find("Blood").transform.GetComponent<GUITexture>().enabled = true;
             GameObject.Find("Main Camera").transform.GetComponent<Shocking2>().SetStart();
             GetComponent<AudioSource>().PlayOneShot(hit);
-            MyBlood = MyBlood - ((float)h / (float)LevelControl.ShieldLevel);
+            MyBlood = MyBlood - ((float)LevelControl.Level / LevelControl.ShieldLevel);
         }
        
     }

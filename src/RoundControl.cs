@@ -2,27 +2,27 @@ using UnityEngine;
 
 public class RoundControl : MonoBehaviour {
     public float speed;
-    int _round = 1020;
+    int _stopX = 1020;
     private bool Stop;
     float TimeToPlay;
     float TimeToShow;
 	static public int Round;
     public static int Maxround2 = 30;
-    bool b;
+    bool MainsHidden;
 	void Start () {
         if (Screen.width >= 1280)
         {
-            _round = 1280;
+            _stopX = 1280;
             gameObject.guiText.font = Resources.Load("Fonts/100", typeof(Font)) as Font;
         }
         else if (Screen.width < 1280 && Screen.width >= 1024)
         {
-            _round = 1020;
+            _stopX = 1020;
             gameObject.guiText.font = Resources.Load("Fonts/100", typeof(Font)) as Font;
         }
         else if (Screen.width < 1024)
         {
-            _round = 835;
+            _stopX = 835;
             gameObject.guiText.font = Resources.Load("Fonts/80", typeof(Font)) as Font;
         }
 	}
@@ -38,7 +38,7 @@ public class RoundControl : MonoBehaviour {
         if (LevelControl.Level == 3)
         {
             Round = LevelControl.MaxRound;
-            ShowTest();
+            ShowFinish();
             
         }
         else
@@ -49,19 +49,18 @@ public class RoundControl : MonoBehaviour {
         }
         else
         {
-            ShowTest();
+            ShowFinish();
         }
         }
 
 
         transform.guiText.material.color = Color.red;
-        Vector2 a = transform.guiText.pixelOffset;
+        Vector2 offset = transform.guiText.pixelOffset;
 
 
-        if (a.x < 1500)
+        if (offset.x < 1500)
         {
-            Vector2 d = transform.guiText.pixelOffset;
-            if (d.x > _round)
+            if (offset.x > _stopX)
             {
                 Stop = true;
                 TimeToPlay += Time.deltaTime;
@@ -79,7 +78,7 @@ public class RoundControl : MonoBehaviour {
                 }
                 else
                 {
-                    transform.guiText.pixelOffset = new Vector2(_round, 0);
+                    transform.guiText.pixelOffset = new Vector2(_stopX, 0);
                 }
             }
         }
@@ -90,7 +89,7 @@ public class RoundControl : MonoBehaviour {
         }
 	}
 
-    void ShowTest()
+    void ShowFinish()
     {
         TimeToShow += Time.deltaTime;
 
@@ -211,13 +210,13 @@ public class RoundControl : MonoBehaviour {
 	{
 		transform.guiText.text = null;
 		
-        if (!b)
+        if (!MainsHidden)
         {
             if (GameObject.Find("Mains"))
             {
                 GameObject.Find("Mains").transform.gameObject.SetActiveRecursively(false);
             }
-            b = true;
+            MainsHidden = true;
         }
         if (!GameObject.Find("ScoreBoard"))
         {

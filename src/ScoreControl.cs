@@ -128,11 +128,10 @@ public class ScoreControl : MonoBehaviour
 				if(LevelControl.Level != 3)
 				{
 					LevelControl.Level ++;
-					int a = 0;
-					ScoreKeeping.KillItems = a;
-					ScoreKeeping.KillSwords = a;
-					ScoreKeeping.KillArchers = a;
-					ScoreKeeping.KillSpears = a;
+					ScoreKeeping.KillItems = 0;
+					ScoreKeeping.KillSwords = 0;
+					ScoreKeeping.KillArchers = 0;
+					ScoreKeeping.KillSpears = 0;
 					GetHit.MyBlood = 10;
 					GetHit.CastleBlood = 10;
 					BackMenu();

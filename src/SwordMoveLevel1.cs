@@ -37,7 +37,7 @@ public class SwordMoveLevel1 : MonoBehaviour {
     void Awake () {
         // Random.Range with ints excludes the upper bound, so rand9 is 0 to 3 and the exit is one
         // of Point90 to Point93.
-        rand9 = Random.Range(0, 0+4);
+        rand9 = Random.Range(0, 4);
         PrePos = GameObject.Find("Point0");
         MidPos = GameObject.Find("Point1_");
         NextPos = GameObject.Find("Point2_");

@@ -140,7 +140,7 @@ public class TagWeaponControl : MonoBehaviour {
                     if (MoneyControl.Money >= Money) {
                         LoadTag.Buyed_WeaponLevel2 = true;
                             LevelControl.WeaponLevel = 2;
-                        MoneyControl.Money -= 1000;
+                        MoneyControl.Money -= Money;
                         PreOb = Instantiate (Resources.Load ("Prefabs/Menus/Level" + level + "/Weapon", typeof(GameObject))) as GameObject;
                     } else {
                         PreOb = Instantiate (Resources.Load ("Prefabs/Menus/Level" + level + "/WeaponNotMoney", typeof(GameObject))) as GameObject;
@@ -154,7 +154,7 @@ public class TagWeaponControl : MonoBehaviour {
                     if (MoneyControl.Money >= Money) {
                         LoadTag.Buyed_WeaponLevel3 = true;
                             LevelControl.WeaponLevel = 3;
-                        MoneyControl.Money -= 2000;
+                        MoneyControl.Money -= Money;
                         PreOb = Instantiate (Resources.Load ("Prefabs/Menus/Level" + level + "/Weapon", typeof(GameObject))) as GameObject;
                     } else {
                         PreOb = Instantiate (Resources.Load ("Prefabs/Menus/Level" + level + "/WeaponNotMoney", typeof(GameObject))) as GameObject;
