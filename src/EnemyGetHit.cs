@@ -28,13 +28,13 @@ public class EnemyGetHit : MonoBehaviour {
             for (int i = 0; i < GameObject.Find("Enemies").transform.GetChildCount(); i++)
             {
 
-                GameObject aa = GameObject.Find("Enemies").transform.GetChild(i).gameObject;
-                for (int j = 0; j < aa.transform.GetChildCount(); j++)
+                GameObject group = GameObject.Find("Enemies").transform.GetChild(i).gameObject;
+                for (int j = 0; j < group.transform.GetChildCount(); j++)
                 {
-                    if (aa.transform.GetChild(j).transform.GetComponent<EnemyGetHit>())
+                    if (group.transform.GetChild(j).transform.GetComponent<EnemyGetHit>())
                     {
-                        aa.transform.GetChild(j).transform.GetComponent<EnemyGetHit>().Died = true;
-                        aa.transform.GetChild(j).transform.GetComponent<EnemyGetHit>().Dying = true;
+                        group.transform.GetChild(j).transform.GetComponent<EnemyGetHit>().Died = true;
+                        group.transform.GetChild(j).transform.GetComponent<EnemyGetHit>().Dying = true;
                     }
                 }
             }
@@ -52,8 +52,7 @@ public class EnemyGetHit : MonoBehaviour {
             
             if (Dying)
             {
-                int ole = Random.Range(1, 4);
-                switch (ole)
+                switch (Random.Range(1, 4))
                 {
                     case 1:
                         GetComponent<AudioSource>().PlayOneShot(Hit1);
@@ -65,8 +64,7 @@ public class EnemyGetHit : MonoBehaviour {
                         GetComponent<AudioSource>().PlayOneShot(Hit3);
                         break;
                 }
-                int s = Random.Range(0, 10);
-                if (s > 4)
+                if (Random.Range(0, 10) > 4)
                 {
                     this.transform.GetComponent<Animation>().Play("DeadDrop");
                     TimeTo = 2.2f;
@@ -96,12 +94,10 @@ public class EnemyGetHit : MonoBehaviour {
             TimeToDestroy += Time.deltaTime;
             if (TimeToDestroy > TimeTo)
             {
-                float Item = Random.Range(0, 10);
-                if (Item > 8)
+                if (Random.Range(0, 10) > 8)
                 {
                     
-                        float Items = Random.Range(0, 10);
-                        if (Items < 4)
+                        if (Random.Range(0, 10) < 4)
                         {
                             GameObject g = Instantiate(Resources.Load("Prefabs/ItemBlood", typeof(GameObject))) as GameObject;
                             g.transform.position = this.transform.position;
@@ -166,15 +162,15 @@ public class EnemyGetHit : MonoBehaviour {
             }
         }
     }
-    void CreateMoney(int Mone)
+    void CreateMoney(int Money)
     {
         MoneyMove.CreateMoney = true;
-        MoneyControl.SendedMoney = Mone;
-        GameObject gomone = Instantiate(Resources.Load("Prefabs/Money")) as GameObject;
-        gomone.name = "Money";
-        gomone.transform.parent = GameObject.Find("Moneys").transform;
-        gomone.transform.GetComponent<GUIText>().material.color = Color.yellow;
-        gomone.transform.GetComponent<GUIText>().text = "+ " + Mone.ToString();
+        MoneyControl.SendedMoney = Money;
+        GameObject obj = Instantiate(Resources.Load("Prefabs/Money")) as GameObject;
+        obj.name = "Money";
+        obj.transform.parent = GameObject.Find("Moneys").transform;
+        obj.transform.GetComponent<GUIText>().material.color = Color.yellow;
+        obj.transform.GetComponent<GUIText>().text = "+ " + Money.ToString();
 
     }
 }

@@ -89,14 +89,14 @@ public class IntructionControl : MonoBehaviour
 
 		if (!GameObject.Find("iBow"))
 		{	
-			GameObject obj2 = Instantiate(Resources.Load("Prefabs/iBow", typeof(GameObject))) as GameObject;
-			obj2.name = "iBow";
+			GameObject obj = Instantiate(Resources.Load("Prefabs/iBow", typeof(GameObject))) as GameObject;
+			obj.name = "iBow";
 		}	
 		
 		if (!GameObject.Find("Menu"))
 		{	
-			GameObject obj3 = Instantiate(Resources.Load("Prefabs/Menus/Menu", typeof(GameObject))) as GameObject;
-			obj3.name = "Menu";
+			GameObject obj = Instantiate(Resources.Load("Prefabs/Menus/Menu", typeof(GameObject))) as GameObject;
+			obj.name = "Menu";
 		}	
 	}
 }

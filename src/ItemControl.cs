@@ -37,14 +37,14 @@ public class ItemControl : MonoBehaviour
 		}
 	}	
 
-	void CreateMoney(int Mone)
+	void CreateMoney(int Money)
 	{			
 		MoneyMove.CreateMoney = true;
-		MoneyControl.SendedMoney = Mone;			
+		MoneyControl.SendedMoney = Money;			
 		GameObject obj = Instantiate(Resources.Load("Prefabs/Money")) as GameObject;
 		obj.name = "Money";
 		obj.transform.parent = GameObject.Find("Moneys").transform;
 		obj.transform.guiText.material.color = Color.yellow;
-		obj.transform.guiText.text =  "+ " + Mone.ToString();
+		obj.transform.guiText.text =  "+ " + Money.ToString();
 	}
 }

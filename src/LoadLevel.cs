@@ -24,16 +24,16 @@ public class LoadLevel : MonoBehaviour
 	{	
 		if (GameObject.Find ("Levels").transform.GetChildCount() == 0 )
 		{	
-			string LevelTem = "Level" + LevelControl.Level;
+			string LevelName = "Level" + LevelControl.Level;
 			
-			if (!GameObject.Find(LevelTem))
+			if (!GameObject.Find(LevelName))
 			{
-				GameObject obj = Instantiate(Resources.Load ("Prefabs/War/" + LevelTem, typeof(GameObject))) as GameObject;	
+				GameObject obj = Instantiate(Resources.Load ("Prefabs/War/" + LevelName, typeof(GameObject))) as GameObject;	
 				obj.transform.parent = GameObject.Find ("Levels").transform;
 				obj.transform.localPosition = Vector3.zero;
 				obj.transform.localScale = Vector3.one;				
 				obj.transform.localEulerAngles = Vector3.zero;					
-				obj.name = LevelTem;
+				obj.name = LevelName;
 			}
 		}
 	}

@@ -15,13 +15,13 @@ public class LoadQuiverMenu : MonoBehaviour
 		if (!GameObject.Find("Quiver"))
 		{
 			//---------------- Quiver ------------
-			GameObject obj1 = Instantiate(Resources.Load("Prefabs/Menus/Level" + LevelControl.WeaponLevel + "/Quiver", 
+			GameObject obj = Instantiate(Resources.Load("Prefabs/Menus/Level" + LevelControl.WeaponLevel + "/Quiver", 
 			typeof(GameObject))) as GameObject;
-			obj1.transform.parent = GameObject.Find ("Locator_Quiver").transform;
-			obj1.name = "Quiver";
-			obj1.transform.localPosition = Vector3.zero;
-			obj1.transform.localEulerAngles = Vector3.zero;
-			obj1.transform.localScale = Vector3.one;
+			obj.transform.parent = GameObject.Find ("Locator_Quiver").transform;
+			obj.name = "Quiver";
+			obj.transform.localPosition = Vector3.zero;
+			obj.transform.localEulerAngles = Vector3.zero;
+			obj.transform.localScale = Vector3.one;
 		}
 	}
 }

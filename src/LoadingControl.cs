@@ -24,9 +24,9 @@ public class LoadingControl : MonoBehaviour
 			}
 			if (!GameObject.Find ("War"))
 			{
-				GameObject obj11 = Instantiate(Resources.Load("Prefabs/War/WarLevel" + LevelControl.Level,
+				GameObject War = Instantiate(Resources.Load("Prefabs/War/WarLevel" + LevelControl.Level,
 				typeof(GameObject))) as GameObject;				
-				obj11.name = "War";
+				War.name = "War";
 			}
 		}		
 	}			

@@ -200,8 +200,8 @@ public class RoundControl : MonoBehaviour {
 
         if (!GameObject.Find("Menu"))
         {
-            GameObject MyUI = Instantiate(Resources.Load("Prefabs/Menus/Menu", typeof(GameObject))) as GameObject;
-            MyUI.name = "Menu";
+            GameObject NewMenu = Instantiate(Resources.Load("Prefabs/Menus/Menu", typeof(GameObject))) as GameObject;
+            NewMenu.name = "Menu";
             MenuControl.b_Mission = false;
         }
     }
@@ -220,13 +220,13 @@ public class RoundControl : MonoBehaviour {
         }
         if (!GameObject.Find("ScoreBoard"))
         {
-		GameObject _GameObject = Instantiate(Resources.Load("Prefabs/War/Score", typeof(GameObject))) as GameObject;
-		_GameObject.transform.parent = GameObject.Find("Scores").transform;
-		_GameObject.name = "ScoreBoard";
+		GameObject ScoreBoard = Instantiate(Resources.Load("Prefabs/War/Score", typeof(GameObject))) as GameObject;
+		ScoreBoard.transform.parent = GameObject.Find("Scores").transform;
+		ScoreBoard.name = "ScoreBoard";
        
-	    _GameObject.transform.localPosition = Vector3.zero;
-        _GameObject.transform.localEulerAngles = Vector3.zero;
-        _GameObject.transform.localScale = Vector3.one;
+	    ScoreBoard.transform.localPosition = Vector3.zero;
+        ScoreBoard.transform.localEulerAngles = Vector3.zero;
+        ScoreBoard.transform.localScale = Vector3.one;
         
 		CreateEnemy.Round = 0;
         }

@@ -160,8 +160,8 @@ public class ScoreControl : MonoBehaviour
 		}
 		if(!GameObject.Find("Menu"))
 		{
-			GameObject Me = Instantiate(Resources.Load("Prefabs/Menus/Menu", typeof(GameObject))) as GameObject;
-			Me.name = "Menu";
+			GameObject NewMenu = Instantiate(Resources.Load("Prefabs/Menus/Menu", typeof(GameObject))) as GameObject;
+			NewMenu.name = "Menu";
 			MenuControl.b_Mission = false;
 		}
 	}
