@@ -118,9 +118,9 @@ public class TagShieldControl : MonoBehaviour {
     // loop and no index is skipped. Shields created here are renamed Main, never
     // Shield_Level+level, so every earlier shield is removed.
     if (GameObject.Find("Mains").transform.GetChildCount() >0) {
-            for (int a1=0; a1<GameObject.Find("Mains").transform.GetChildCount();a1++) {
-                if (GameObject.Find("Mains").transform.GetChild(a1).name != "Shield_Level"+level) {
-                    Destroy(GameObject.Find("Mains").transform.GetChild(a1).gameObject);
+            for (int i=0; i<GameObject.Find("Mains").transform.GetChildCount();i++) {
+                if (GameObject.Find("Mains").transform.GetChild(i).name != "Shield_Level"+level) {
+                    Destroy(GameObject.Find("Mains").transform.GetChild(i).gameObject);
                     Resources.UnloadUnusedAssets();
                 }
             }

@@ -118,9 +118,9 @@ public class TagWeaponControl : MonoBehaviour {
     // loop. New weapons are renamed Weapon, which never equals Weapon_Level+level, so every
     // previous weapon is removed.
     if (GameObject.Find("Locator_Wp").transform.GetChildCount() >0) {
-            for (int a1=0; a1<GameObject.Find("Locator_Wp").transform.GetChildCount();a1++) {
-                if (GameObject.Find("Locator_Wp").transform.GetChild(a1).name != "Weapon_Level"+level) {
-                    Destroy(GameObject.Find("Locator_Wp").transform.GetChild(a1).gameObject);
+            for (int i=0; i<GameObject.Find("Locator_Wp").transform.GetChildCount();i++) {
+                if (GameObject.Find("Locator_Wp").transform.GetChild(i).name != "Weapon_Level"+level) {
+                    Destroy(GameObject.Find("Locator_Wp").transform.GetChild(i).gameObject);
                     Resources.UnloadUnusedAssets();
                 }
             }
@@ -178,11 +178,11 @@ public class TagWeaponControl : MonoBehaviour {
         }
     
     if (GameObject.Find("Locator_Quiver").transform.GetChildCount() >0) {
-            for (int a1=0; a1<GameObject.Find("Locator_Quiver").transform.GetChildCount();a1++) {
+            for (int i=0; i<GameObject.Find("Locator_Quiver").transform.GetChildCount();i++) {
                 // Quivers keep their Quiver_Level name, so a quiver of the chosen level survives
                 // and only previews and quivers of other levels are destroyed.
-                if (GameObject.Find("Locator_Quiver").transform.GetChild(a1).name != "Quiver_Level"+level) {
-                    Destroy(GameObject.Find("Locator_Quiver").transform.GetChild(a1).gameObject);
+                if (GameObject.Find("Locator_Quiver").transform.GetChild(i).name != "Quiver_Level"+level) {
+                    Destroy(GameObject.Find("Locator_Quiver").transform.GetChild(i).gameObject);
                     Resources.UnloadUnusedAssets();
                 }
             }
